@@ -1,0 +1,67 @@
+using UnityEngine;
+
+/// <summary>
+/// Turns 8 degrees per physics step while started. After stopping, it eases to y 0 when fontback is
+/// true or 180 otherwise, then sets finished.
+/// </summary>
+public class Rotate : MonoBehaviour
+{
+	private float Velocity;
+	
+	public bool started = false;
+	public bool finished = false;
+	private bool LeftRight;
+	private bool FontBack;
+
+	// Use this for initialization
+	void Start ()
+	{
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{	
+	}
+	
+	void FixedUpdate ()
+	{
+		if (started) {
+			Vector3 a1 = new Vector3(0f, this.transform.localEulerAngles.y + (LeftRight ? 8f : -8f), 0f);
+			this.transform.localEulerAngles = a1;
+		}
+		else if (!finished) {
+			// rotate the property for counting steps
+			Vector3 a = new Vector3(
+				0f,
+				Mathf.SmoothDampAngle(
+					this.transform.localEulerAngles.y,
+					FontBack ? 0f : 180f, // destination
+					ref Velocity,
+					0.1f
+			), 
+				0f);
+			this.transform.localEulerAngles = a;
+			
+			// finished is set only once the eased angle is approximately the target. Until then
+			// easing continues each step.
+			if (Mathf.Approximately(
+				this.transform.localEulerAngles.y,
+				FontBack ? 0f : 180f
+			)) {
+				finished = true;
+			}
+		}
+	}
+	
+	public void startRotate(bool rotateLeftRight, bool fontback) {
+		this.LeftRight = rotateLeftRight;
+		this.FontBack = fontback;
+		this.started = true;
+		// Clearing finished lets the next stop ease again.
+		this.finished = false;
+	}
+	
+	public void stopRotate() {
+		this.started = false;
+	}
+}
