@@ -53,7 +53,7 @@ public class Rotate : MonoBehaviour
 		}
 	}
 	
-	public void startRotate(bool rotateLeftRight, bool fontback) {
+	public void startRotate(bool rotateLeftRight, bool fontback = false) {
 		this.LeftRight = rotateLeftRight;
 		this.FontBack = fontback;
 		this.started = true;

@@ -84,7 +84,7 @@ public class TabButtons : MonoBehaviour
     }
     else if (currentTab == 1)
     {
-      TabHover1FlyController.startfly (TabHoverPivot1.position, 0.3f, false, true, false);
+      TabHover1FlyController.startfly (TabHoverPivot2.position, 0.3f, false, true, false);
     }
     Records.StartCoroutine (Records.go ());
     // RecordsButtons is only set here, after both waits; OnGUI reads its loadSceneStarted, so
