@@ -18,10 +18,14 @@ namespace Tests
 		protected readonly string folder = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid());
 		protected Host host;
 
+		/// <summary>
+		/// No script may have thrown along the way.
+		/// </summary>
 		public void Dispose()
 		{
 			Billing.Store.Clear();
 			if (Directory.Exists(folder)) Directory.Delete(folder, true);
+			Assert.DoesNotContain(host.output, line => line.StartsWith("exception"));
 		}
 
 		/// <summary>

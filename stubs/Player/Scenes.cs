@@ -143,7 +143,8 @@ namespace Player
 
 		private static void gameTemplates()
 		{
-			Engine.AddResource("Game/Prefabs/movingPivot", () => make("movingPivot", 0, 0, null));
+			// The stack's pivot starts where the Game scene's Pivot is, so the first cards stay in place.
+			Engine.AddResource("Game/Prefabs/movingPivot", () => make("movingPivot", 0, -3, null));
 			foreach (string name in new[] { "Slider_white", "Slider_black" })
 				Engine.AddResource("Game/Prefabs/" + name, () =>
 				{
