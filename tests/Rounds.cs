@@ -21,6 +21,8 @@ namespace Tests
 			Assert.Contains("WINText(Clone)/W: W", look());
 			Assert.Equal(1, count("banner hidden"));
 			Assert.Equal(1, count("interstitial shown"));
+			open("backButton", 4);
+			Assert.Equal("Home", scene());
 			start();
 			Assert.Equal(time, GameData.MeasureTimeRecords[0].ToString("n2") + "\"");
 			Assert.InRange(GameData.MeasureTimeRecords[0], 30 * 0.5, 30 * 0.6);

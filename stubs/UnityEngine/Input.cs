@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time { get { return (float)Engine.clock; } }
 		public static float deltaTime { get { return Engine.step; } }
 		public static float timeSinceLevelLoad { get { return (float)(Engine.clock - Engine.levelStart); } }
 	}
@@ -24,13 +23,11 @@ namespace UnityEngine
 		Began,
 		Moved,
 		Stationary,
-		Ended,
-		Canceled
+		Ended
 	}
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
@@ -56,8 +53,7 @@ namespace UnityEngine
 		Repaint = 7,
 		mouseDown = 0,
 		mouseUp = 1,
-		mouseDrag = 3,
-		repaint = 7
+		mouseDrag = 3
 	}
 
 	/// <summary>

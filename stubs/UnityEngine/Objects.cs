@@ -90,10 +90,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public readonly Transform transform;
 
-		public GameObject() : this("New Game Object")
-		{
-		}
-
 		/// <summary>
 		/// A new object joins the scene, except while the host builds a template.
 		/// </summary>
@@ -220,12 +216,6 @@ namespace UnityEngine
 			get { return gameObject.transform; }
 		}
 
-		public string tag
-		{
-			get { return gameObject.tag; }
-			set { gameObject.tag = value; }
-		}
-
 		public T GetComponent<T>() where T : class
 		{
 			return gameObject.GetComponent<T>();
@@ -254,11 +244,6 @@ namespace UnityEngine
 		public T[] GetComponentsInParent<T>() where T : class
 		{
 			return gameObject.GetComponentsInParent<T>();
-		}
-
-		public void SendMessage(string methodName, object value = null)
-		{
-			gameObject.SendMessage(methodName, value);
 		}
 	}
 
