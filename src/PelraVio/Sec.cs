@@ -9,7 +9,7 @@ namespace PelraVio
     /// </summary>
     public class Sec
     {
-        private static readonly byte[] key = Encoding.ASCII.GetBytes("PelraVio.Normetia.Sec.fixed.key!");
+        private static readonly byte[] key = Encoding.ASCII.GetBytes("game.save.and.form.fixed.key.256");
 
         public static byte[] encrypt(byte[] data)
         {
