@@ -139,7 +139,7 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// What the scene view would draw: each shape is kept in drawn until the next Engine.DrawGizmos.
+	/// What the scene view would draw: each shape is kept until the next Engine.DrawGizmos, which returns them.
 	/// </summary>
 	public static class Gizmos
 	{
@@ -151,7 +151,7 @@ namespace UnityEngine
 			public Color color;
 		}
 
-		public static readonly List<Shape> drawn = new List<Shape>();
+		internal static readonly List<Shape> drawn = new List<Shape>();
 		public static Color color = Color.white;
 
 		public static void DrawWireSphere(Vector3 center, float radius)
