@@ -118,11 +118,12 @@ namespace Player
 		public List<string> Look()
 		{
 			List<TextMesh> texts = new List<TextMesh>();
+			Camera camera = Camera.main;
 			foreach (GameObject go in Engine.objects)
 			{
 				TextMesh text = go.GetComponent<TextMesh>();
 				Renderer renderer = go.GetComponent<Renderer>();
-				Vector3 at = Camera.main.WorldToScreenPoint(go.transform.position);
+				Vector3 at = camera.WorldToScreenPoint(go.transform.position);
 				if (text != null && text.text != "" && go.activeInHierarchy && (renderer == null || renderer.enabled)
 					&& at.x >= -1 && at.x <= Screen.width + 1 && at.y >= -1 && at.y <= Screen.height + 1)
 					texts.Add(text);
