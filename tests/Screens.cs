@@ -38,7 +38,8 @@ namespace Tests
 			GameData.RestrictTimeRecords = new long[] { 40, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
 			GameData.Save();
 			start();
-			open("recordsButton", 7);
+			open("recordsButton", 1);
+			open("Tab0", 7);
 			Assert.Contains("record_even(Clone)/score: 12.50\"", look());
 			Assert.Contains("record_odd(Clone)/score: 20.00\"", look());
 			open("Tab1", 8);

@@ -171,11 +171,15 @@ namespace UnityEngine
 		}
 
 		/// <summary>
-		/// Runs Awake at once on a scene object, as the engine does.
+		/// Gives each public array field an empty array, as the engine's serialiser does, and runs
+		/// Awake at once on a scene object, as the engine does.
 		/// </summary>
 		public T AddComponent<T>() where T : Component, new()
 		{
 			T c = new T();
+			foreach (System.Reflection.FieldInfo f in typeof(T).GetFields(System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Instance))
+				if (f.FieldType.IsArray && f.GetValue(c) == null)
+					f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			c.gameObject = this;
 			components.Add(c);
 			MonoBehaviour b = c as MonoBehaviour;
