@@ -17,8 +17,8 @@ public class GameData : MonoBehaviour {
 		GameObject gameDataObj = GameObject.FindWithTag("GameData");
 		if(gameDataObj == null){
 			gameDataObj = new GameObject("GameDataObject");
-			instance = gameDataObj.AddComponent<GameData>();
 			gameDataObj.tag = "GameData";
+			instance = gameDataObj.AddComponent<GameData>();
 		}else{
 			instance = gameDataObj.GetComponent<GameData>();
 			if(instance == null) instance = gameDataObj.AddComponent<GameData>();

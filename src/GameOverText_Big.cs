@@ -43,7 +43,7 @@ public class GameOverText_Big : MonoBehaviour
 			catch {
 				pivot = GameObject.Find("GameOverText_Big_Pivot_2(Clone)");
 			}
-			flyController.startfly(GameObject.Find("GameOverText_Big_Pivot_2(Clone)").transform.position, 0.3f, true, false, false);
+			flyController.startfly(pivot.transform.position, 0.3f, true, false, false);
 		}
 		else {
 			try {
@@ -55,7 +55,7 @@ public class GameOverText_Big : MonoBehaviour
 				pivot = GameObject.Find("GameOverText_Big_Pivot(Clone)");
 			}
 			
-			flyController.startfly(GameObject.Find("GameOverText_Big_Pivot(Clone)").transform.position, 0.3f, true, false, false);
+			flyController.startfly(pivot.transform.position, 0.3f, true, false, false);
 		}
 		
 		yield return new WaitForSeconds(1f);

@@ -56,6 +56,7 @@ public class Sound : MonoBehaviour {
 		this.tones["G"] = Resources.Load("Sounds/G3") as AudioClip;
 		this.tones["G#"] = Resources.Load("Sounds/G3#") as AudioClip;
 		this.tones["G\'"] = Resources.Load("Sounds/G4") as AudioClip;
+		this.tones["G\'#"] = Resources.Load("Sounds/G4#") as AudioClip;
 		this.tones["G\'\'"] = Resources.Load("Sounds/G5") as AudioClip;
 		
 		// Each tune is an array of steps, and each step is an array of notes sounded together;

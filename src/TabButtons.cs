@@ -159,7 +159,7 @@ public class TabButtons : MonoBehaviour
       }
       else if (Event.current.type == EventType.mouseUp)
       {
-        if (onClick && hit.transform != null)
+        if (onClick && !changingTab && hit.transform != null)
         {
           if (hit.transform.gameObject == TabButton0 && (currentTab != 0))
           {

@@ -99,7 +99,7 @@ public class WINButtons : MonoBehaviour {
         catch
         {
         }
-        if (onClick && hit.transform != null)
+        if (onClick && !loadSceneStarted && hit.transform != null)
         {
           if (hit.transform.gameObject == backButton)
           {

@@ -11,6 +11,7 @@ public class WINText : MonoBehaviour {
   public bool step2Started = false;
   public bool step2Ended = false;
   float Velocity = 0.0f;
+  float VelocityY = 0.0f;
 
   //文字變大的間距
   public float textBigInterval;
@@ -46,15 +47,14 @@ public class WINText : MonoBehaviour {
   }
 
   /// <summary>
-  /// While step 2 runs, scale eases toward 0.4; x and y share one Velocity, so their speeds are
-  /// coupled.
+  /// While step 2 runs, scale eases toward 0.4; x and y each keep their own velocity.
   /// </summary>
   void FixedUpdate ()
   {
     if (step2Started)
     {
       float x = Mathf.SmoothDamp (transform.localScale.x, 0.4f, ref Velocity, this.textMove2Duration);
-      float y = Mathf.SmoothDamp (transform.localScale.y, 0.4f, ref Velocity, this.textMove2Duration);
+      float y = Mathf.SmoothDamp (transform.localScale.y, 0.4f, ref VelocityY, this.textMove2Duration);
       float z = transform.localScale.z;
       transform.localScale = new Vector3 (x, y, z);
     }

@@ -44,17 +44,26 @@ namespace Tests
 			Assert.Equal("shot.png", plain(parts[1].Groups[2].Value));
 		}
 
-		[Fact]
-		public void DragMovesThePivotOnItsAxisThenCoastsBackInsideTheLimits()
+		/// <summary>
+		/// A pivot with five items, each one step further than the last.
+		/// </summary>
+		private static GameObject row(Vector3 step)
 		{
-			DragController drag = new GameObject("drag").AddComponent<DragController>();
 			GameObject items = new GameObject("items");
 			for (int i = 0; i < 5; i++)
 			{
 				GameObject item = new GameObject("item" + i);
 				item.transform.parent = items.transform;
-				item.transform.localPosition = new Vector3(i, 0, 0);
+				item.transform.localPosition = step * i;
 			}
+			return items;
+		}
+
+		[Fact]
+		public void DragMovesThePivotOnItsAxisThenCoastsBackInsideTheLimits()
+		{
+			DragController drag = new GameObject("drag").AddComponent<DragController>();
+			GameObject items = row(new Vector3(1, 0, 0));
 			drag.setLimit(items, 2, true, false);
 			Engine.Frame(null);
 			for (int x = 30; x <= 510; x += 40)
@@ -72,6 +81,24 @@ namespace Tests
 			for (int i = 0; i < 100; i++) Engine.Frame(null);
 			Assert.InRange(items.transform.position.x, 3, back - 0.1);
 			Assert.Equal(new[] { "Cube", "Cube" }, Engine.DrawGizmos().Select(s => s.kind));
+		}
+
+		[Fact]
+		public void LimitsOnBothAxesKeepTheRangeOfEach()
+		{
+			DragController drag = new GameObject("drag").AddComponent<DragController>();
+			GameObject items = row(new Vector3(1, -1, 0));
+			drag.setLimit(items, 2, true, true);
+			for (int step = 0; step <= 8; step++)
+			{
+				Vector2 finger = new Vector2(100 + 24 * step, 400 + 12 * step);
+				Engine.Frame(new[] { new Touch { position = finger, phase = TouchPhase.Moved } });
+				drag.performMovement(items, finger);
+			}
+			drag.release(items);
+			for (int i = 0; i < 100; i++) Engine.Frame(null);
+			Assert.InRange(items.transform.position.x, 2, 3);
+			Assert.InRange(items.transform.position.y, 1, 3);
 		}
 
 		[Fact]

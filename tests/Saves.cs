@@ -1,7 +1,9 @@
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using System.Text;
 using PelraVio;
+using UnityEngine;
 using Xunit;
 
 namespace Tests
@@ -60,6 +62,12 @@ namespace Tests
 			Assert.True(GameData.Setting_sound);
 			Assert.Equal(new double[10], GameData.MeasureTimeRecords);
 			Assert.Contains("HomeButtons/recordsButton: 紀錄", look());
+			// A first access in a scene without the tagged object makes one, which loads the same save.
+			Engine.Reset();
+			GameData.instance = null;
+			typeof(GameData).GetField("current", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, GameData.init);
+			Assert.Equal("cht", GameData.Setting_lang);
+			Assert.Same(GameData.instance, GameObject.FindWithTag("GameData").GetComponent<GameData>());
 		}
 	}
 }

@@ -42,10 +42,12 @@ namespace Tests
 			open("Tab0", 7);
 			Assert.Contains("record_even(Clone)/score: 12.50\"", look());
 			Assert.Contains("record_odd(Clone)/score: 20.00\"", look());
-			open("Tab1", 8);
+			open("Tab1", 0.5f);
+			open("Tab0", 8);
 			Assert.Equal(GM.MODE_COUNTDOWN, GM.GameMode);
 			Assert.Contains("record_even(Clone)/score: 40", look());
 			Assert.Contains("record_odd(Clone)/score: --", look());
+			Assert.Equal(10, look().Count(line => line.Contains("/rank: ")));
 			Assert.Equal(1, count("interstitial shown"));
 			open("backButton", 1.5f);
 			Assert.Equal("Home", scene());

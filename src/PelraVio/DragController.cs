@@ -13,6 +13,7 @@ namespace PelraVio
         private GameObject itemsPivot;
         protected float decelerateDuration;
         private float dampVelocity;
+        private float dampVelocityY;
         private Vector2 delta;
         private Vector3 preWorldPosition;
         private bool moveX, moveY;
@@ -57,7 +58,7 @@ namespace PelraVio
                 if (moveX && delta.x != 0)
                     delta.x = Mathf.SmoothDamp(delta.x, 0, ref dampVelocity, decelerateDuration, 0.5f);
                 if (moveY && delta.y != 0)
-                    delta.y = Mathf.SmoothDamp(delta.y, 0, ref dampVelocity, decelerateDuration, 0.5f);
+                    delta.y = Mathf.SmoothDamp(delta.y, 0, ref dampVelocityY, decelerateDuration, 0.5f);
                 bool update = false;
                 Vector2 newPosition = instance.itemsPivot.transform.position;
 
@@ -82,12 +83,12 @@ namespace PelraVio
                     if (instance.itemsPivot.transform.position.y + delta.y < instance.limitHead.Value.y)
                     {
                         // The Y axis settles in 0.1 seconds and has no speed cap.
-                        newPosition.y = Mathf.SmoothDamp(newPosition.y, instance.limitHead.Value.y, ref dampVelocity, 0.1f);
+                        newPosition.y = Mathf.SmoothDamp(newPosition.y, instance.limitHead.Value.y, ref dampVelocityY, 0.1f);
                         update = true;
                     }
                     else if (instance.itemsPivot.transform.position.y + delta.y > instance.limitTail.Value.y)
                     {
-                        newPosition.y = Mathf.SmoothDamp(newPosition.y, instance.limitTail.Value.y, ref dampVelocity, 0.1f);
+                        newPosition.y = Mathf.SmoothDamp(newPosition.y, instance.limitTail.Value.y, ref dampVelocityY, 0.1f);
                         update = true;
                     }
                 }
@@ -161,9 +162,9 @@ namespace PelraVio
                 {
                     instance.moveY = true;
                     if (allTransform.Length > numOfRemaindingItems)
-                        instance.limitTail = instance.limitHead.Value + new Vector3(0, Math.Abs((allTransform[allTransform.Length - numOfRemaindingItems].position - instance.limitHead.Value).y), 0);
+                        instance.limitTail = (limitX ? instance.limitTail.Value : instance.limitHead.Value) + new Vector3(0, Math.Abs((allTransform[allTransform.Length - numOfRemaindingItems].position - instance.limitHead.Value).y), 0);
                     else
-                        instance.limitTail = instance.limitHead.Value + new Vector3(0, Math.Abs((allTransform[allTransform.Length - 1].position - instance.limitHead.Value).y), 0);
+                        instance.limitTail = (limitX ? instance.limitTail.Value : instance.limitHead.Value) + new Vector3(0, Math.Abs((allTransform[allTransform.Length - 1].position - instance.limitHead.Value).y), 0);
                 }
             }
         }

@@ -13,7 +13,7 @@ namespace Player
 		/// </summary>
 		public static void Register()
 		{
-			foreach (string clip in new[] { "Lose", "A3", "A3#", "A4", "A4#", "B2", "B3", "B4", "C3", "C3#", "C4", "C4#", "C5", "C5#", "D3", "D3#", "D4", "D4#", "D5", "D5#", "D6", "E3", "E4", "E5", "F3", "F3#", "F4", "F4#", "F5#", "G3", "G3#", "G4", "G5" })
+			foreach (string clip in new[] { "Lose", "A3", "A3#", "A4", "A4#", "B2", "B3", "B4", "C3", "C3#", "C4", "C4#", "C5", "C5#", "D3", "D3#", "D4", "D4#", "D5", "D5#", "D6", "E3", "E4", "E5", "F3", "F3#", "F4", "F4#", "F5#", "G3", "G3#", "G4", "G4#", "G5" })
 				Engine.AddResource("Sounds/" + clip, () => new AudioClip(clip));
 			for (int i = 1; i <= 7; i++)
 			{
