@@ -126,13 +126,13 @@ public class HomeButtons : MonoBehaviour
 				
 				if (onClick && outRay.transform != null) {
 					if (outRay.transform.gameObject == playButton_timeCount) {
-						// Records reads GM.GameMode to pick its list and score format: 0 is the
-						// time list, 1 the step list.
-						GM.GameMode = 0;
+						// Records reads GM.GameMode to pick its list and score format: MODE_NORMAL
+						// is the time list, MODE_COUNTDOWN the step list.
+						GM.GameMode = GM.MODE_NORMAL;
 						StartCoroutine(LoadScene("Game"));
 					}
 					else if (outRay.transform.gameObject == playButton_stepCount) {
-						GM.GameMode = 1;
+						GM.GameMode = GM.MODE_COUNTDOWN;
 						StartCoroutine(LoadScene("Game"));
 					}
 					else if (outRay.transform.gameObject == recordsButton) {

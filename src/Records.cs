@@ -158,10 +158,10 @@ public class Records : MonoBehaviour
 					
 					// create label
 					if (currentRecordIndex == 10 || i != 10) {
-						if (GM.GameMode == 0) {
+						if (GM.GameMode == GM.MODE_NORMAL) {
 							recordsR[i].GetComponentInChildren<TextMesh>().text = (recordsData[i] == 0 ? "---" : recordsData[i].ToString("n2")) + "\"";
 						}
-						else if (GM.GameMode == 1) {
+						else if (GM.GameMode == GM.MODE_COUNTDOWN) {
 							recordsR[i].GetComponentInChildren<TextMesh>().text = (recordsData[i] == 0 ? "--" : recordsData[i].ToString());
 						}
 					}
@@ -190,13 +190,13 @@ public class Records : MonoBehaviour
 			recordsData = new double[11];
 			
 			// get records data
-			if (GM.GameMode == 0) {
+			if (GM.GameMode == GM.MODE_NORMAL) {
 				currentRecordIndex = GM.Instance.insertMeasureTimeRecords (newRecord.Value);
 				// CopyTo throws if the stored list is longer than recordsData: 11 slots here, 10
 				// below.
 				GameData.MeasureTimeRecords.CopyTo(recordsData, 0);
 			}
-			else if (GM.GameMode == 1) {
+			else if (GM.GameMode == GM.MODE_COUNTDOWN) {
 				// Convert.ToInt32 rounds to the nearest integer, with halves going to even, so 2.5
 				// becomes 2.
 				currentRecordIndex = GM.Instance.insertRestrictTimeRecords (Convert.ToInt32(newRecord.Value));
@@ -211,11 +211,11 @@ public class Records : MonoBehaviour
 			recordsData = new double[10];
 			
 			// get records data
-			if (GM.GameMode == 0) {
+			if (GM.GameMode == GM.MODE_NORMAL) {
 				currentRecordIndex = -1;
 				GameData.MeasureTimeRecords.CopyTo(recordsData, 0);
 			}
-			else if (GM.GameMode == 1) {
+			else if (GM.GameMode == GM.MODE_COUNTDOWN) {
 				currentRecordIndex = -1;
 				GameData.RestrictTimeRecords.CopyTo(recordsData, 0);
 			}

@@ -2,8 +2,8 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Records screen tab bar that switches the shown records between GM.GameMode 0 (time) and 1
-/// (step), sliding a hover marker under the chosen tab.
+/// Records screen tab bar that switches the shown records between GM.MODE_NORMAL (time) and
+/// GM.MODE_COUNTDOWN (step), sliding a hover marker under the chosen tab.
 /// </summary>
 public class TabButtons : MonoBehaviour
 { 
@@ -27,12 +27,12 @@ public class TabButtons : MonoBehaviour
     TabButton0.GetComponentInChildren<TextMesh> ().text = GM.Text ["time_count"];
     TabButton1 = transform.FindChild("Tab1").gameObject;
     TabButton1.GetComponentInChildren<TextMesh> ().text = GM.Text ["step_count"];
-    // Any GameMode other than 0 or 1 leaves currentTab at its default of 0.
-    if (GM.GameMode == 0)
+    // Any other GameMode leaves currentTab at its default of 0.
+    if (GM.GameMode == GM.MODE_NORMAL)
     {
       currentTab = 0;
     }
-    else if (GM.GameMode == 1)
+    else if (GM.GameMode == GM.MODE_COUNTDOWN)
     {
       currentTab = 1;
     }
@@ -167,7 +167,7 @@ public class TabButtons : MonoBehaviour
             currentTab = 0;
             TabHover0FlyController.startfly (TabHoverPivot2.position, 0.2f, false, true, false);
             TabHover1FlyController.startfly (TabHoverPivot1.position, 0.2f, false, true, false);
-            GM.GameMode = 0;
+            GM.GameMode = GM.MODE_NORMAL;
             StartCoroutine ("showRecords");
           }
           else if (hit.transform.gameObject == TabButton1 && (currentTab != 1))
@@ -176,7 +176,7 @@ public class TabButtons : MonoBehaviour
             currentTab = 1;
             TabHover1FlyController.startfly (TabHoverPivot2.position, 0.2f, false, true, false);
             TabHover0FlyController.startfly (TabHoverPivot1.position, 0.2f, false, true, false);
-            GM.GameMode = 1;
+            GM.GameMode = GM.MODE_COUNTDOWN;
             StartCoroutine ("showRecords");
           }
           onClick = false;

@@ -33,7 +33,7 @@ namespace Tests
 		{
 			start();
 			open("playButton_stepCount", 4.5f);
-			Assert.Equal(1, GM.GameMode);
+			Assert.Equal(GM.MODE_COUNTDOWN, GM.GameMode);
 			for (int i = 0; i < 3; i++) swipe(true);
 			host.Wait(10);
 			Assert.Equal("0.00", GameObject.Find("GameCounter").GetComponent<TextMesh>().text);
