@@ -448,7 +448,7 @@ public class Game : MonoBehaviour {
 		
 		GameCounter.gameObject.GetComponent<MeshRenderer>().enabled = false;
 		
-		GameObject WINTextBackground = (GameObject)Instantiate(Resources.Load("Game/Prefabs/WINTextBackground"));
+		Instantiate(Resources.Load("Game/Prefabs/WINTextBackground"));
 		
 		WINText WINText = ((GameObject)Instantiate(Resources.Load("Game/Prefabs/WINText"))).GetComponent<WINText>();
 		WINText.StartCoroutine("go");
@@ -467,7 +467,7 @@ public class Game : MonoBehaviour {
 			yield return null;
 		}while(!Records.showRecordsFinished);
 		
-		WINButtons WINButtons = ((GameObject)Instantiate(Resources.Load("Game/Prefabs/WINButtons"))).GetComponent<WINButtons>();
+		Instantiate(Resources.Load("Game/Prefabs/WINButtons"));
 		
 		GameData.Save();
 		

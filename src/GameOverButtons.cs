@@ -47,7 +47,7 @@ public class GameOverButtons : MonoBehaviour
 			Vector3 screenPosition = Event.current.mousePosition;
 			// The GUI mouse position counts y from the top, but ScreenPointToRay counts from the
 			// bottom. On a 960-pixel screen, y 100 becomes 860.
-			screenPosition.y = (float)Screen.height - screenPosition.y;
+			screenPosition.y = Screen.height - screenPosition.y;
 			RaycastHit outRay;
 			// Any collider the ray hits gets the hover scale, not only these two buttons.
 			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out outRay)) {

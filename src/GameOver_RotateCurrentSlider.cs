@@ -24,12 +24,11 @@ public class GameOver_RotateCurrentSlider : MonoBehaviour
 	void FixedUpdate ()
 	{
 		if (started) {
-			Vector3 a1 = new Vector3(0f, this.transform.localEulerAngles.y + (LeftRight ? 8f : -8f), 0f);
-			this.transform.localEulerAngles = a1;
+			this.transform.localEulerAngles = new Vector3(0f, this.transform.localEulerAngles.y + (LeftRight ? 8f : -8f), 0f);
 		}
 		else {
 			// rotate 180 degree to show the current one
-			Vector3 a = new Vector3(
+			this.transform.localEulerAngles = new Vector3(
 				0f,
 				Mathf.SmoothDampAngle(
 					this.transform.localEulerAngles.y,
@@ -38,7 +37,6 @@ public class GameOver_RotateCurrentSlider : MonoBehaviour
 					0.1f
 			), 
 				0f);
-			this.transform.localEulerAngles = a;
 		}
 	}
 	

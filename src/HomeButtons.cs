@@ -83,7 +83,7 @@ public class HomeButtons : MonoBehaviour
 			Vector3 screenPosition = Event.current.mousePosition;
 			// Flip y from GUI space, which counts from the top, to screen space, which counts from
 			// the bottom.
-			screenPosition.y = (float)Screen.height - screenPosition.y;
+			screenPosition.y = Screen.height - screenPosition.y;
 			RaycastHit outRay;
 			// Whatever collider is hit gets the hover scale. Every miss resets all four buttons.
 			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out outRay)) {

@@ -111,8 +111,7 @@ public class Records : MonoBehaviour
 			recordsR = new GameObject[10];
 		}
 		
-		float posY = 0f;
-		Vector3 recordPosY = new Vector3(posY, record_odd_prefab.transform.position.y, 0f);
+		Vector3 recordPosY = new Vector3(0f, record_odd_prefab.transform.position.y, 0f);
 		Vector3 recordPosL = new Vector3(GM.LeftLimit.position.x, recordPosY.y, recordPosY.z);
 		Vector3 recordPosR = new Vector3(GM.RightLimit.position.x, recordPosY.y, recordPosY.z);
 		

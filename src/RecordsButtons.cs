@@ -52,16 +52,14 @@ public class RecordsButtons : MonoBehaviour
 		if (Event.current.isMouse) {
 			// shoot a ray to detect hover
 			Vector3 screenPosition = Event.current.mousePosition;
-			screenPosition.y = (float)Screen.height - screenPosition.y;
+			screenPosition.y = Screen.height - screenPosition.y;
 			RaycastHit outRay;
 			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out outRay)) {
 				if (outRay.transform != null) {
 					// hover on
-					Transform[] allParents;
 					// GetComponentsInParent includes the hit object itself. The hit object and
 					// every ancestor whose name contains "Pivot" shrink.
-					allParents = outRay.transform.GetComponentsInParent<Transform>();
-					foreach (Transform t in allParents) {
+					foreach (Transform t in outRay.transform.GetComponentsInParent<Transform>()) {
 						if (t.name.IndexOf("Pivot") >= 0) {
 							t.localScale = buttonScale_hover;
 						}

@@ -26,12 +26,11 @@ public class Rotate : MonoBehaviour
 	void FixedUpdate ()
 	{
 		if (started) {
-			Vector3 a1 = new Vector3(0f, this.transform.localEulerAngles.y + (LeftRight ? 8f : -8f), 0f);
-			this.transform.localEulerAngles = a1;
+			this.transform.localEulerAngles = new Vector3(0f, this.transform.localEulerAngles.y + (LeftRight ? 8f : -8f), 0f);
 		}
 		else if (!finished) {
 			// rotate the property for counting steps
-			Vector3 a = new Vector3(
+			this.transform.localEulerAngles = new Vector3(
 				0f,
 				Mathf.SmoothDampAngle(
 					this.transform.localEulerAngles.y,
@@ -40,7 +39,6 @@ public class Rotate : MonoBehaviour
 					0.1f
 			), 
 				0f);
-			this.transform.localEulerAngles = a;
 			
 			// finished is set only once the eased angle is approximately the target. Until then
 			// easing continues each step.

@@ -106,14 +106,12 @@ public class Setting : MonoBehaviour {
 	
 	void OnGUI() {
 		if((Event.current.isMouse) && (!this.loadSceneStarted)) {
-			Vector3 point = new Vector3 ();
-            Event e = Event.current;
-            point = e.mousePosition;
+			Vector3 point = Event.current.mousePosition;
             // GUI mouse coordinates count y from the top while ScreenPointToRay counts from the
             // bottom, so y is flipped; at a height of 1920, y 100 becomes 1820.
             point.y = Screen.height - point.y;
  
-            RaycastHit hit = new RaycastHit ();
+            RaycastHit hit;
  
             if(Physics.Raycast(Camera.main.ScreenPointToRay(point),out hit)){
                 if(hit.transform != null)

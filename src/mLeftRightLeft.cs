@@ -41,7 +41,7 @@ public class mLeftRightLeft : MonoBehaviour
   /// </summary>
   public void mPremiumFromAndroid (string getmPremium)
   {
-    mPremium = getmPremium.Equals ("true") ? true : false;
+    mPremium = getmPremium.Equals ("true");
     if (mPremium)
     {
       if (controller.bannerView != null)
