@@ -48,12 +48,12 @@ public class GameOverButtons : MonoBehaviour
 			// The GUI mouse position counts y from the top, but ScreenPointToRay counts from the
 			// bottom. On a 960-pixel screen, y 100 becomes 860.
 			screenPosition.y = Screen.height - screenPosition.y;
-			RaycastHit outRay;
+			RaycastHit hit;
 			// Any collider the ray hits gets the hover scale, not only these two buttons.
-			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out outRay)) {
-				if (outRay.transform != null) {
+			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out hit)) {
+				if (hit.transform != null) {
 					// hover on
-					outRay.transform.localScale = buttonSize_hover;
+					hit.transform.localScale = buttonSize_hover;
 				}
 				else {
 					// hover out
@@ -82,12 +82,12 @@ public class GameOverButtons : MonoBehaviour
 				backButton.transform.localScale = buttonSize_normal;
 				playagainButton.transform.localScale = buttonSize_normal;
 				
-				// When the ray missed, outRay has no transform and nothing loads.
-				if (onClick && outRay.transform != null) {
-					if (outRay.transform.gameObject == backButton) {
+				// When the ray missed, hit has no transform and nothing loads.
+				if (onClick && hit.transform != null) {
+					if (hit.transform.gameObject == backButton) {
 						StartCoroutine(LoadScene(1));
 					}
-					else if (outRay.transform.gameObject == playagainButton) {
+					else if (hit.transform.gameObject == playagainButton) {
 						StartCoroutine(LoadScene("Game"));
 					}
 				}

@@ -84,12 +84,12 @@ public class HomeButtons : MonoBehaviour
 			// Flip y from GUI space, which counts from the top, to screen space, which counts from
 			// the bottom.
 			screenPosition.y = Screen.height - screenPosition.y;
-			RaycastHit outRay;
+			RaycastHit hit;
 			// Whatever collider is hit gets the hover scale. Every miss resets all four buttons.
-			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out outRay)) {
-				if (outRay.transform != null) {
+			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out hit)) {
+				if (hit.transform != null) {
 					// hover on
-					outRay.transform.localScale = buttonSize_hover;
+					hit.transform.localScale = buttonSize_hover;
 				}
 				else {
 					// hover out
@@ -124,21 +124,21 @@ public class HomeButtons : MonoBehaviour
 				recordsButton.transform.localScale = buttonSize_normal;
 				settingButton.transform.localScale = buttonSize_normal;
 				
-				if (onClick && outRay.transform != null) {
-					if (outRay.transform.gameObject == playButton_timeCount) {
+				if (onClick && hit.transform != null) {
+					if (hit.transform.gameObject == playButton_timeCount) {
 						// Records reads GM.GameMode to pick its list and score format: MODE_NORMAL
 						// is the time list, MODE_COUNTDOWN the step list.
 						GM.GameMode = GM.MODE_NORMAL;
 						StartCoroutine(LoadScene("Game"));
 					}
-					else if (outRay.transform.gameObject == playButton_stepCount) {
+					else if (hit.transform.gameObject == playButton_stepCount) {
 						GM.GameMode = GM.MODE_COUNTDOWN;
 						StartCoroutine(LoadScene("Game"));
 					}
-					else if (outRay.transform.gameObject == recordsButton) {
+					else if (hit.transform.gameObject == recordsButton) {
 						StartCoroutine(LoadScene("Records"));
 					}
-					else if (outRay.transform.gameObject == settingButton) {
+					else if (hit.transform.gameObject == settingButton) {
 						StartCoroutine(LoadScene("Setting"));
 					}
 				}

@@ -140,8 +140,8 @@ public class Records : MonoBehaviour
 					
 					// create label
 					if (i != 10) {
-						TextMesh hp = recordsL[i].GetComponentInChildren<TextMesh>();
-						hp.text = (i + 1).ToString() + ".";
+						TextMesh rankText = recordsL[i].GetComponentInChildren<TextMesh>();
+						rankText.text = (i + 1).ToString() + ".";
 					}
 					
 					if (currentRecordIndex == 10 && i == 10) {

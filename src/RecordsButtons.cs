@@ -53,13 +53,13 @@ public class RecordsButtons : MonoBehaviour
 			// shoot a ray to detect hover
 			Vector3 screenPosition = Event.current.mousePosition;
 			screenPosition.y = Screen.height - screenPosition.y;
-			RaycastHit outRay;
-			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out outRay)) {
-				if (outRay.transform != null) {
+			RaycastHit hit;
+			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out hit)) {
+				if (hit.transform != null) {
 					// hover on
 					// GetComponentsInParent includes the hit object itself. The hit object and
 					// every ancestor whose name contains "Pivot" shrink.
-					foreach (Transform t in outRay.transform.GetComponentsInParent<Transform>()) {
+					foreach (Transform t in hit.transform.GetComponentsInParent<Transform>()) {
 						if (t.name.IndexOf("Pivot") >= 0) {
 							t.localScale = buttonScale_hover;
 						}
@@ -103,11 +103,11 @@ public class RecordsButtons : MonoBehaviour
 				catch {
 				}
 				
-				if (onClick && outRay.transform != null) {
-					if (outRay.transform.gameObject == backButton) {
+				if (onClick && hit.transform != null) {
+					if (hit.transform.gameObject == backButton) {
 						StartCoroutine(LoadScene(1));
 					}
-					else if (outRay.transform.gameObject == playButton) {
+					else if (hit.transform.gameObject == playButton) {
 						StartCoroutine(LoadScene("Game"));
 					}
 					

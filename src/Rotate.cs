@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Turns 8 degrees per physics step while started. After stopping, it eases to y 0 when fontback is
+/// Turns 8 degrees per physics step while started. After stopping, it eases to y 0 when faceFront is
 /// true or 180 otherwise, then sets finished.
 /// </summary>
 public class Rotate : MonoBehaviour
@@ -11,7 +11,7 @@ public class Rotate : MonoBehaviour
 	public bool started = false;
 	public bool finished = false;
 	private bool LeftRight;
-	private bool FontBack;
+	private bool FaceFront;
 
 	// Use this for initialization
 	void Start ()
@@ -34,7 +34,7 @@ public class Rotate : MonoBehaviour
 				0f,
 				Mathf.SmoothDampAngle(
 					this.transform.localEulerAngles.y,
-					FontBack ? 0f : 180f, // destination
+					FaceFront ? 0f : 180f, // destination
 					ref Velocity,
 					0.1f
 			), 
@@ -44,16 +44,16 @@ public class Rotate : MonoBehaviour
 			// easing continues each step.
 			if (Mathf.Approximately(
 				this.transform.localEulerAngles.y,
-				FontBack ? 0f : 180f
+				FaceFront ? 0f : 180f
 			)) {
 				finished = true;
 			}
 		}
 	}
 	
-	public void startRotate(bool rotateLeftRight, bool fontback = false) {
+	public void startRotate(bool rotateLeftRight, bool faceFront = false) {
 		this.LeftRight = rotateLeftRight;
-		this.FontBack = fontback;
+		this.FaceFront = faceFront;
 		this.started = true;
 		// Clearing finished lets the next stop ease again.
 		this.finished = false;

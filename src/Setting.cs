@@ -9,8 +9,8 @@ public class Setting : MonoBehaviour {
 	private TextMesh LangLabel;
 	private TextMesh SoundLabel;
 	
-	private Fly SettingHoverBflyContoller;
-	private Fly SettingHoverWflyContoller;
+	private Fly SettingHoverBFlyController;
+	private Fly SettingHoverWFlyController;
 	
 	private GameObject lang_cht;
 	private GameObject lang_eng;
@@ -40,8 +40,8 @@ public class Setting : MonoBehaviour {
 		this.SoundLabel = transform.FindChild("SoundLabel").GetComponent<TextMesh>();
 		this.SoundLabel.text = GM.Text["sound"];
 		
-		this.SettingHoverBflyContoller = transform.FindChild("SettingHoverB").gameObject.GetComponent<Fly>();
-		this.SettingHoverWflyContoller = transform.FindChild("SettingHoverW").gameObject.GetComponent<Fly>();
+		this.SettingHoverBFlyController = transform.FindChild("SettingHoverB").gameObject.GetComponent<Fly>();
+		this.SettingHoverWFlyController = transform.FindChild("SettingHoverW").gameObject.GetComponent<Fly>();
 		
 		this.lang_cht = transform.FindChild("lang_cht").gameObject;
 		this.lang_eng = transform.FindChild("lang_eng").gameObject;
@@ -71,9 +71,9 @@ public class Setting : MonoBehaviour {
 		// The hover markers start on the "on" and "cht" buttons in the scene, so they are moved
 		// only when the saved choice is the other one.
 		if(!GameData.Setting_sound)
-			this.SettingHoverBflyContoller.gameObject.transform.position = this.sound_off.transform.position;
+			this.SettingHoverBFlyController.gameObject.transform.position = this.sound_off.transform.position;
 		if(GameData.Setting_lang == "eng")
-			this.SettingHoverWflyContoller.gameObject.transform.position  = this.lang_eng.transform.position;
+			this.SettingHoverWFlyController.gameObject.transform.position  = this.lang_eng.transform.position;
 		
 		// The hover size is smaller than the normal size, so a pressed button visibly shrinks.
 		this.buttonSize_normal = new Vector3(281,120,1);
@@ -142,7 +142,7 @@ public class Setting : MonoBehaviour {
 						// Press and release may be on different language buttons; the release
 						// position decides the language.
 						if((hit.transform.gameObject == this.lang_cht) || (hit.transform.gameObject == this.lang_eng)) {
-							this.SettingHoverWflyContoller.startfly(hit.transform.position, 0.2f, false, true);
+							this.SettingHoverWFlyController.startfly(hit.transform.position, 0.2f, false, true);
 							if(hit.transform.gameObject == this.lang_cht)
 								GameData.Setting_lang = "cht";
 							else
@@ -169,7 +169,7 @@ public class Setting : MonoBehaviour {
 					
 					if((this.touchedGameObject==this.sound_on) || (this.touchedGameObject==this.sound_off)) {
 						if((hit.transform.gameObject == this.sound_on) || (hit.transform.gameObject == this.sound_off)) {
-							this.SettingHoverBflyContoller.startfly(hit.transform.position, 0.2f, false, true);
+							this.SettingHoverBFlyController.startfly(hit.transform.position, 0.2f, false, true);
 							if(hit.transform.gameObject == this.sound_on)
 								GameData.Setting_sound = true;
 							else

@@ -19,13 +19,13 @@ public class WINButtons : MonoBehaviour {
   // Use this for initialization
   void Start () {
     // Buttons are looked up only two levels deep, so they must be grandchildren of this object.
-    foreach (Transform transform1 in transform) {
-      foreach (Transform transform2 in transform1) {
-        if (transform2.gameObject.name == "backButton") {
-          backButton = transform2.gameObject;
+    foreach (Transform child in transform) {
+      foreach (Transform grandchild in child) {
+        if (grandchild.gameObject.name == "backButton") {
+          backButton = grandchild.gameObject;
           backButton.GetComponentInChildren<TextMesh> ().text = GM.Text ["back"];
-        } else if (transform2.gameObject.name == "playagainButton") {
-          playagainButton = transform2.gameObject;
+        } else if (grandchild.gameObject.name == "playagainButton") {
+          playagainButton = grandchild.gameObject;
           playagainButton.GetComponentInChildren<TextMesh> ().text = GM.Text ["play_again"];
         }
       }
