@@ -97,7 +97,7 @@ public class WINText : MonoBehaviour {
   /// </summary>
   public IEnumerator go ()
   {
-    //a.2 文字出現
+    //文字出現
 
     textBigInterval = 0.5f;
     textMove2Duration = 0.3f;
@@ -118,7 +118,7 @@ public class WINText : MonoBehaviour {
     flyController.startfly (WINTextPivot2.transform.position, textMoveDuration, false, true, false);
     yield return new WaitForSeconds (textMoveDuration);
 
-    //b.2 WIN秀完
+    //WIN秀完
 
 
     step2Ended = true;
