@@ -53,6 +53,9 @@ public class GameOverButtons : MonoBehaviour
 			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out hit)) {
 				if (hit.transform != null) {
 					// hover on
+					// both are reset first, so only the one under the pointer shrinks
+					backButton.transform.localScale = buttonSize_normal;
+					playagainButton.transform.localScale = buttonSize_normal;
 					hit.transform.localScale = buttonSize_hover;
 				}
 				else {

@@ -89,6 +89,11 @@ public class HomeButtons : MonoBehaviour
 			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out hit)) {
 				if (hit.transform != null) {
 					// hover on
+					// all four are reset first, so only the one under the pointer shrinks
+					playButton_timeCount.transform.localScale = buttonSize_normal;
+					playButton_stepCount.transform.localScale = buttonSize_normal;
+					recordsButton.transform.localScale = buttonSize_normal;
+					settingButton.transform.localScale = buttonSize_normal;
 					hit.transform.localScale = buttonSize_hover;
 				}
 				else {

@@ -57,6 +57,13 @@ public class RecordsButtons : MonoBehaviour
 			if (Physics.Raycast(Camera.main.ScreenPointToRay(screenPosition), out hit)) {
 				if (hit.transform != null) {
 					// hover on
+					// Both pivots go back to normal first, so only the one under the pointer stays shrunk.
+					try {
+						backButtonPivot.transform.localScale = buttonScale_normal;
+						playButtonPivot.transform.localScale = buttonScale_normal;
+					}
+					catch {
+					}
 					// GetComponentsInParent includes the hit object itself. The hit object and
 					// every ancestor whose name contains "Pivot" shrink.
 					foreach (Transform t in hit.transform.GetComponentsInParent<Transform>()) {

@@ -40,12 +40,12 @@ public class Rotate : MonoBehaviour
 			), 
 				0f);
 			
-			// finished is set only once the eased angle is approximately the target. Until then
-			// easing continues each step.
-			if (Mathf.Approximately(
+			// finished is set only once the eased angle is within a thousandth of a degree of the
+			// target, either way round, so 359.99997 counts as 0. Until then easing continues each step.
+			if (Mathf.Abs(Mathf.DeltaAngle(
 				this.transform.localEulerAngles.y,
 				FaceFront ? 0f : 180f
-			)) {
+			)) < 0.001f) {
 				finished = true;
 			}
 		}

@@ -115,8 +115,11 @@ public class Setting : MonoBehaviour {
  
             if(Physics.Raycast(Camera.main.ScreenPointToRay(point),out hit)){
                 if(hit.transform != null)
-					if((hit.transform.gameObject == this.backButton) || (hit.transform.gameObject == this.removeAdsButton))
+					if((hit.transform.gameObject == this.backButton) || (hit.transform.gameObject == this.removeAdsButton)) {
+						this.backButton.transform.localScale = this.buttonSize_normal;
+						this.removeAdsButton.transform.localScale = this.buttonSize_normal;
 						hit.transform.localScale = this.buttonSize_hover;
+					}
 					else {
 						this.backButton.transform.localScale = this.buttonSize_normal;
 						this.removeAdsButton.transform.localScale = this.buttonSize_normal;

@@ -112,7 +112,9 @@ public class TabButtons : MonoBehaviour
       RaycastHit hit;
       if (Physics.Raycast (Camera.main.ScreenPointToRay (mousePoint), out hit))
       {
-        if (hit.transform != null)
+        // Over a tab that is not the current one, its marker rises; over anything else the markers
+        // of the tabs that are not current go back down.
+        if ((hit.transform.gameObject == TabButton0 && currentTab != 0) || (hit.transform.gameObject == TabButton1 && currentTab != 1))
         {
           if (hit.transform.gameObject == TabButton0 && (currentTab != 0))
           {

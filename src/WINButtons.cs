@@ -49,9 +49,17 @@ public class WINButtons : MonoBehaviour {
       {
         if (hit.transform != null)
         {
+          try
+          {
+            backButton.transform.GetComponentsInParent<Transform> () [1].localScale = buttonScale_normal;
+            playagainButton.transform.GetComponentsInParent<Transform> () [1].localScale = buttonScale_normal;
+          }
+          catch
+          {
+          }
           foreach (Transform t in hit.transform.GetComponentsInParent<Transform> ()) {
             // Every parent whose name contains "Pivot" shrinks while hovered; index 1 of
-            // GetComponentsInParent below is taken as that pivot and put back to normal size.
+            // GetComponentsInParent, above and below, is taken as that pivot and put back to normal size.
             if (t.name.IndexOf ("Pivot") >= 0) {
               t.localScale = buttonScale_hover;
             }

@@ -97,6 +97,11 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
+		public static float Abs(float f)
+		{
+			return Math.Abs(f);
+		}
+
 		/// <summary>
 		/// Equal within a millionth of the larger value.
 		/// </summary>
@@ -132,8 +137,15 @@ namespace UnityEngine
 		/// </summary>
 		public static float SmoothDampAngle(float current, float target, ref float currentVelocity, float smoothTime)
 		{
-			float delta = ((target - current) % 360f + 540f) % 360f - 180f;
-			return SmoothDamp(current, current + delta, ref currentVelocity, smoothTime);
+			return SmoothDamp(current, current + DeltaAngle(current, target), ref currentVelocity, smoothTime);
+		}
+
+		/// <summary>
+		/// The turn from current to target the shorter way round, from -180 to 180.
+		/// </summary>
+		public static float DeltaAngle(float current, float target)
+		{
+			return ((target - current) % 360f + 540f) % 360f - 180f;
 		}
 	}
 
