@@ -163,11 +163,6 @@ public class HomeButtons : MonoBehaviour
 		recordsButton.GetComponent<Fly>().startfly(new Vector3(-6f, 0f, 0f), 0.3f, true, false, false);
 		settingButton.GetComponent<Fly>().startfly(new Vector3(6f, 0f, 0f), 0.3f, true, false, false);
 			
-		try {
-		}
-		catch {
-		}
-		
 		// The 0.8 s wait covers the 0.3 s fly-out before the scene changes.
 		yield return new WaitForSeconds(0.8f);
 
@@ -180,11 +175,6 @@ public class HomeButtons : MonoBehaviour
 		playButton_stepCount.GetComponent<Fly>().startfly(new Vector3(6f, 0f, 0f), 0.3f, true, false, false);
 		recordsButton.GetComponent<Fly>().startfly(new Vector3(-6f, 0f, 0f), 0.3f, true, false, false);
 		settingButton.GetComponent<Fly>().startfly(new Vector3(6f, 0f, 0f), 0.3f, true, false, false);
-		
-		try {
-		}
-		catch {
-		}
 		
 		yield return new WaitForSeconds(0.8f);
 		

@@ -130,14 +130,10 @@ public class RecordsButtons : MonoBehaviour
 		// Public so other scripts can see that leaving has begun.
 		loadSceneStarted = true;
 		
-		// With finally and no catch, an exception here, such as a missing background, ends the
-		// coroutine before the scene loads.
-		try {
-			GameObject.Find("HomeBackgroundL").GetComponent<Fly>().startfly(new Vector3(0f, 0f, 0f), 0.3f, true, false, false);
-			GameObject.Find("HomeBackgroundR").GetComponent<Fly>().startfly(new Vector3(0f, 0f, 0f), 0.3f, true, false, false);
-		}
-		finally {
-		}
+		// An exception here, such as a missing background, ends the coroutine before the scene
+		// loads.
+		GameObject.Find("HomeBackgroundL").GetComponent<Fly>().startfly(new Vector3(0f, 0f, 0f), 0.3f, true, false, false);
+		GameObject.Find("HomeBackgroundR").GetComponent<Fly>().startfly(new Vector3(0f, 0f, 0f), 0.3f, true, false, false);
 		
 		// One second covers the 0.3 s background fly before the scene changes.
 		yield return new WaitForSeconds(1f);
@@ -149,12 +145,8 @@ public class RecordsButtons : MonoBehaviour
 	{
 		loadSceneStarted = true;
 		
-		try {
-			GameObject.Find("HomeBackgroundL").GetComponent<Fly>().startfly(new Vector3(0f, 0f, 0f), 0.3f, true, false, false);
-			GameObject.Find("HomeBackgroundR").GetComponent<Fly>().startfly(new Vector3(0f, 0f, 0f), 0.3f, true, false, false);
-		}
-		finally {
-		}
+		GameObject.Find("HomeBackgroundL").GetComponent<Fly>().startfly(new Vector3(0f, 0f, 0f), 0.3f, true, false, false);
+		GameObject.Find("HomeBackgroundR").GetComponent<Fly>().startfly(new Vector3(0f, 0f, 0f), 0.3f, true, false, false);
 		
 		yield return new WaitForSeconds(1f);
 		
